@@ -65,6 +65,26 @@ namespace TELVOZO.Win32
     }
 
     /// <summary>
+    /// Window message structure, in the field order of Win32's MSG.
+    /// </summary>
+    public struct MSG
+    {
+        public IntPtr hwnd;
+        public WM message;
+        public IntPtr wParam;
+        public IntPtr lParam;
+        public uint time;
+        public POINT pt;
+    }
+
+    /// <summary>
+    /// Window message identifiers.
+    /// </summary>
+    public enum WM : uint
+    {
+    }
+
+    /// <summary>
     /// Managament class for windows.
     /// </summary>
     public static class Window
