@@ -143,7 +143,6 @@ namespace UnityEngine
         /// </summary>
         public Vector3 up
         {
-            get => rotation * Vector3.up;
             set => rotation = Quaternion.FromToRotation(Vector3.up, value);
         }
 

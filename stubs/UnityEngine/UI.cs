@@ -48,13 +48,12 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// Setting value clamps it to minValue..maxValue and, when it changes, calls the onValueChanged
+    /// Setting value clamps it to 0..maxValue and, when it changes, calls the onValueChanged
     /// listeners.
     /// </summary>
     public class Slider : Behaviour
     {
         float current;
-        public float minValue { get; set; }
         public float maxValue { get; set; } = 1;
         public readonly UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
@@ -63,7 +62,7 @@ namespace UnityEngine.UI
             get => current;
             set
             {
-                float clamped = Mathf.Clamp(value, minValue, maxValue);
+                float clamped = Mathf.Clamp(value, 0, maxValue);
                 if (current != clamped)
                 {
                     current = clamped;
