@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI; // 名前空間UIを追加
@@ -93,9 +94,9 @@ public class FileTest : MonoBehaviour
                 atom[atomNum, 7] = pdbAry[i].Substring(46, 8);
 
                 Vector3 atomPos;
-                float set_x = Convert.ToSingle(atom[atomNum, 5]);
-                float set_y = Convert.ToSingle(atom[atomNum, 6]);
-                float set_z = Convert.ToSingle(atom[atomNum, 7]);
+                float set_x = Convert.ToSingle(atom[atomNum, 5], CultureInfo.InvariantCulture);
+                float set_y = Convert.ToSingle(atom[atomNum, 6], CultureInfo.InvariantCulture);
+                float set_z = Convert.ToSingle(atom[atomNum, 7], CultureInfo.InvariantCulture);
                 if (atomNum == 0)
                 { 
                     ATOM_x_min = set_x;
@@ -152,13 +153,13 @@ public class FileTest : MonoBehaviour
                 connectNum = connectNum + 1;
 
                 Vector3 S1p;
-                S1p.x = Convert.ToSingle(atom[A1, 5]);
-                S1p.y = Convert.ToSingle(atom[A1, 6]);
-                S1p.z = Convert.ToSingle(atom[A1, 7]);
+                S1p.x = Convert.ToSingle(atom[A1, 5], CultureInfo.InvariantCulture);
+                S1p.y = Convert.ToSingle(atom[A1, 6], CultureInfo.InvariantCulture);
+                S1p.z = Convert.ToSingle(atom[A1, 7], CultureInfo.InvariantCulture);
                 Vector3 S2p;
-                S2p.x = Convert.ToSingle(atom[A2, 5]);
-                S2p.y = Convert.ToSingle(atom[A2, 6]);
-                S2p.z = Convert.ToSingle(atom[A2, 7]);
+                S2p.x = Convert.ToSingle(atom[A2, 5], CultureInfo.InvariantCulture);
+                S2p.y = Convert.ToSingle(atom[A2, 6], CultureInfo.InvariantCulture);
+                S2p.z = Convert.ToSingle(atom[A2, 7], CultureInfo.InvariantCulture);
                 string A1t = atom[A1, 2];
                 string A2t = atom[A2, 2];
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 using System.IO;
 using UnityEngine.UI;
 
@@ -75,25 +76,25 @@ public class scatdat : MonoBehaviour
         string[] words = new string[20];
         words = lines[0].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        IncidentEnergy = Convert.ToSingle(words[0]);
-        CutOffEnergy = Convert.ToSingle(words[1]);
+        IncidentEnergy = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+        CutOffEnergy = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
         words = lines[1].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        IonZ = Convert.ToSingle(words[0]);
+        IonZ = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
         words = lines[2].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        AM1 = Convert.ToSingle(words[0]);
+        AM1 = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
 
         words = lines[9].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        th1 = Convert.ToSingle(words[0]);
-        th2 = Convert.ToSingle(words[1]);
-        dth = Convert.ToSingle(words[2]);
+        th1 = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+        th2 = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
+        dth = Convert.ToSingle(words[2], CultureInfo.InvariantCulture);
         words = lines[10].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        phi1 = Convert.ToSingle(words[0]);
-        phi2 = Convert.ToSingle(words[1]);
-        dphi = Convert.ToSingle(words[2]);
+        phi1 = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+        phi2 = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
+        dphi = Convert.ToSingle(words[2], CultureInfo.InvariantCulture);
 
         // Logs every line's fields between bars, so "180, 0.003" shows as "|180|0.003|".
         for (int i = 0; i < lines.Count; i++)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 using System.IO;
 using UnityEngine.UI;
 
@@ -106,15 +107,15 @@ public float ymin;
         string[] words = new string[20];
         words = lines[0].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        version = Convert.ToSingle(words[0]);
+        version = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
 
         words = lines[2].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        DebyeTemp = Convert.ToSingle(words[0]);
+        DebyeTemp = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
 
         words = lines[4].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        ave_atomic_density = Convert.ToDouble(words[0]);
+        ave_atomic_density = Convert.ToDouble(words[0], CultureInfo.InvariantCulture);
 
         int lineCnt = 7;
 
@@ -145,13 +146,13 @@ public float ymin;
         
         words = lines[lineCnt].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        xmin = Convert.ToSingle(words[0]);
-        xmax = Convert.ToSingle(words[1]);
+        xmin = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+        xmax = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
         lineCnt++;
         words = lines[lineCnt].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
-        ymin = Convert.ToSingle(words[0]);
-        ymax = Convert.ToSingle(words[1]);
+        ymin = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+        ymax = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
         // The three lines after the y range are skipped, and the layer count comes next. One more
         // line is skipped before the first layer.
         lineCnt += 4;
@@ -175,35 +176,35 @@ public float ymin;
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            xunit[i] = Convert.ToSingle(words[0]);
+            xunit[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            yunit[i] = Convert.ToSingle(words[0]);
+            yunit[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            zunit[i] = Convert.ToSingle(words[0]);
+            zunit[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            xabs[i] = Convert.ToSingle(words[0]);
-            yabs[i] = Convert.ToSingle(words[1]);
+            xabs[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+            yabs[i] = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            uxmin[i] = Convert.ToSingle(words[0]);
-            uxmax[i] = Convert.ToSingle(words[1]);
+            uxmin[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+            uxmax[i] = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            uymin[i] = Convert.ToSingle(words[0]);
-            uymax[i] = Convert.ToSingle(words[1]);
+            uymin[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+            uymax[i] = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            uzmin[i] = Convert.ToSingle(words[0]);
-            uzmax[i] = Convert.ToSingle(words[1]);
+            uzmin[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
+            uzmax[i] = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
 
             lineCnt++;
             words = lines[lineCnt].Split(new string[] { " ", "," },
@@ -221,7 +222,7 @@ public float ymin;
             lineCnt += 2;
             words = lines[lineCnt].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
-            dbuffer[i] = Convert.ToSingle(words[0]);
+            dbuffer[i] = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
             lineCnt ++;
         }
 

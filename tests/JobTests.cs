@@ -90,6 +90,10 @@ public class JobTests
 
         play.scene.Input("toggle IncidentDirection off");
         Assert.Null(GameObject.Find("EmptyIncidentDirection"));
+
+        Play.CommaDecimals();
+        var scat = GameObject.Find("ScatData").GetComponent<scatdat>();
+        Assert.Equal((0.003f, 24.305f), (scat.CutOffEnergy, scat.AM1));
     }
 
     [Fact]
@@ -115,6 +119,10 @@ public class JobTests
 
         play.scene.Input("toggle UnitCell off");
         Assert.Null(GameObject.Find("parentUnitCell"));
+
+        // Layer 2 starts after layer 1's 10 and the 0.5 gap, whatever the decimal mark.
+        Play.CommaDecimals();
+        Assert.Equal(12f, Play.Children("parentUnitCell", "Quad")[1].position.z);
     }
 
     [Fact]
@@ -128,6 +136,9 @@ public class JobTests
         play.scene.Input("click file");
         Assert.EndsWith("scat_st.pdb", Play.Text("Text1"));
         Assert.Equal(3, Play.Children("EmptyObject", "Sphere").Length);
+
+        Play.CommaDecimals();
+        Assert.Equal(new Vector3(1, 2, 1), GameObject.Find("Origin").transform.position);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -47,6 +48,27 @@ public class Play
         Write("scat_st.pdb", pdb);
         Console.SetOut(log);
         scene = new PlayerScene(folder);
+    }
+
+    /// <summary>
+    /// Starts the scene on the default files under a culture whose decimal mark is a comma and whose
+    /// group mark is a period.
+    /// </summary>
+    public static Play CommaDecimals()
+    {
+        var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.NumberFormat.NumberDecimalSeparator = ",";
+        culture.NumberFormat.NumberGroupSeparator = ".";
+        var before = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = culture;
+        try
+        {
+            return new Play();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = before;
+        }
     }
 
     public void Write(string name, string text)
