@@ -57,6 +57,7 @@ public class FileTest : MonoBehaviour
         connect = new int[pdbAry.Count, 2];
         int atomNum = 0;
         int connectNum = 0;
+        Dictionary<string, int> serialToAtom = new Dictionary<string, int>();
         float ATOM_x_min = 0;
         float ATOM_x_max = 0;
         float ATOM_y_min = 0;
@@ -92,6 +93,10 @@ public class FileTest : MonoBehaviour
                 atom[atomNum, 5] = pdbAry[i].Substring(30, 8);
                 atom[atomNum, 6] = pdbAry[i].Substring(38, 8);
                 atom[atomNum, 7] = pdbAry[i].Substring(46, 8);
+                // 元素記号 (77-78桁)、無い時は原子名
+                string element = pdbAry[i].Length >= 78 ? pdbAry[i].Substring(76, 2).Trim() : "";
+                atom[atomNum, 8] = element.Length != 0 ? element : S2[2];
+                serialToAtom[atom[atomNum, 1].Trim()] = atomNum;
 
                 Vector3 atomPos;
                 float set_x = Convert.ToSingle(atom[atomNum, 5], CultureInfo.InvariantCulture);
@@ -123,7 +128,7 @@ public class FileTest : MonoBehaviour
                 GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Sphere);
                 var cubeMaterial = cube.GetComponent<Renderer>().material;
 
-                cubeMaterial.color = AtomColor(S2[2]);
+                cubeMaterial.color = AtomColor(atom[atomNum, 8]);
                 // ハイライト（光沢）
                 // ハイライテイング
                 cubeMaterial.SetInt("_SmoothnessTextureChannel", 1);
@@ -146,8 +151,8 @@ public class FileTest : MonoBehaviour
 
             if (S2[0].Equals("CONECT"))
             {
-                int A1 = Convert.ToInt32(S2[1]) - 1;
-                int A2 = Convert.ToInt32(S2[2]) - 1;
+                // 通し番号から原子を引く (読んでいない原子との結合は描かない)
+                if (!serialToAtom.TryGetValue(S2[1], out int A1) || !serialToAtom.TryGetValue(S2[2], out int A2)) { continue; }
                 connect[connectNum, 0] = A1;
                 connect[connectNum, 1] = A2;
                 connectNum = connectNum + 1;
@@ -160,8 +165,8 @@ public class FileTest : MonoBehaviour
                 S2p.x = Convert.ToSingle(atom[A2, 5], CultureInfo.InvariantCulture);
                 S2p.y = Convert.ToSingle(atom[A2, 6], CultureInfo.InvariantCulture);
                 S2p.z = Convert.ToSingle(atom[A2, 7], CultureInfo.InvariantCulture);
-                string A1t = atom[A1, 2];
-                string A2t = atom[A2, 2];
+                string A1t = atom[A1, 8];
+                string A2t = atom[A2, 8];
 
                 makeCylinder(S1p, S2p, A1t, A2t);
 

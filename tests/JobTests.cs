@@ -139,6 +139,17 @@ public class JobTests
 
         Play.CommaDecimals();
         Assert.Equal(new Vector3(1, 2, 1), GameObject.Find("Origin").transform.position);
+
+        // A protein's alpha carbon takes its element column's colour; serials start at 10, and the
+        // bond to the hetero atom, which is not read, is left out.
+        new Play(pdb:
+            "ATOM     10  N   MET A   1       0.000   0.000   0.000  1.00  0.00           N\n" +
+            "ATOM     11  CA  MET A   1       2.000   0.000   0.000  1.00  0.00           C\n" +
+            "HETATM   20 CA    CA A 101       0.000   4.000   0.000  1.00  0.00          CA\n" +
+            "CONECT   10   11\nCONECT   11   20\n");
+        Assert.Equal(new Color(0.565f, 0.565f, 0.565f, 1.0f), Play.ColorOf(Play.Children("EmptyObject", "Sphere")[1]));
+        var halves = Play.Children("EmptyObject", "Cylinder");
+        Assert.Equal((2, new Vector3(0.5f, 0, 0)), (halves.Length, halves[0].position));
     }
 
     [Fact]
