@@ -13,7 +13,7 @@ public class CameraControll : MonoBehaviour
     private Vector3 pos = Vector3.zero; //球座標系の原点
     private GameObject mainCamera;
     private GameObject dlight;
-    private GameObject playerObject;
+    private GameObject originObject;
     public Vector2 mouse = Vector2.zero;
 
     // Start is called before the first frame update
@@ -21,11 +21,11 @@ public class CameraControll : MonoBehaviour
     {
         mainCamera = Camera.main.gameObject;
         dlight = GameObject.Find("Directional Light");
-        playerObject = GameObject.Find("Origin");
+        originObject = GameObject.Find("Origin");
         //方向
-        mainCamera.transform.LookAt(playerObject.transform);
+        mainCamera.transform.LookAt(originObject.transform);
         dlight.transform.position = mainCamera.transform.position + new Vector3(2, 4, 0);
-        dlight.transform.LookAt(playerObject.transform);
+        dlight.transform.LookAt(originObject.transform);
     }
 
     // Update is called once per frame
@@ -83,7 +83,7 @@ public class CameraControll : MonoBehaviour
         // 球座標系で，カメラの位置更新: r_vec = c_vec + distance * direction_vec where direction_vec = c_rot*(0,0,-1)
         Vector3 direction_vec = cameraOrientation * new Vector3(0, 0, -1);
         // The origin sits straight ahead of the camera, along local +z, at the fixed radius.
-        mainCamera.transform.position = playerObject.transform.position + direction_vec * distance;
+        mainCamera.transform.position = originObject.transform.position + direction_vec * distance;
         mainCamera.transform.rotation = cameraOrientation;
 
         // DirectionalLightの方向更新
@@ -91,7 +91,7 @@ public class CameraControll : MonoBehaviour
 
         // 球座標系で，DirectionalLightの位置更新: r_vec_d = c_vec + distance * direction_vec_d where direction_vec_d = c_rot*(0,0,-1)
         direction_vec = cameraOrientation * new Vector3(0, 0, -1);
-        dlight.transform.position = playerObject.transform.position + direction_vec * distance;
+        dlight.transform.position = originObject.transform.position + direction_vec * distance;
         dlight.transform.rotation = cameraOrientation;
     }
 
@@ -107,8 +107,8 @@ public class CameraControll : MonoBehaviour
         // For offset (0,-500,-500), theta is 45 and phi is 270.
         Vector3 localpos = (mainCamera.transform.position - originObj.transform.position);
         Vector3 localpos_x = new Vector3(localpos.x, localpos.y, 0);
-        Vector3 base_z = new Vector3(0, 0, -1); //phiの回転の基点
-        Vector3 base_x = new Vector3(1, 0, 0); //thetaの回転の基点
+        Vector3 base_z = new Vector3(0, 0, -1); //thetaの回転の基点
+        Vector3 base_x = new Vector3(1, 0, 0); //phiの回転の基点
         float Theta = Vector3.Angle(localpos, base_z); // ０≦θ≦ π
         float Phi = Vector3.Angle(localpos_x, base_x); // ０≦Φ≦ 2π
         if (localpos.y < 0)

@@ -72,22 +72,22 @@ public class FileTest : MonoBehaviour
             string S1 = pdbAry[i];
 
 
-            string[] S2 = new string[10];
-            S2 = pdbAry[i].Split(new string[] { " ", "　" },
+            string[] fields = new string[10];
+            fields = pdbAry[i].Split(new string[] { " ", "　" },
            StringSplitOptions.RemoveEmptyEntries);
-            if (S2.Length == 0) { continue; }
+            if (fields.Length == 0) { continue; }
 
             string S3 = "|";
-            for (int j = 0; j < S2.Length; j++)
+            for (int j = 0; j < fields.Length; j++)
             {
-                S3 = S3 + S2[j] + "|";
+                S3 = S3 + fields[j] + "|";
             }
 
-            if (S2[0].Equals("ATOM"))
+            if (fields[0].Equals("ATOM"))
             {
                 atom[atomNum, 0] = pdbAry[i].Substring(0, 6);
                 atom[atomNum, 1] = pdbAry[i].Substring(6, 5);
-                atom[atomNum, 2] = S2[2];
+                atom[atomNum, 2] = fields[2];
                 atom[atomNum, 3] = pdbAry[i].Substring(17, 3);
                 atom[atomNum, 4] = pdbAry[i].Substring(22, 4);
                 atom[atomNum, 5] = pdbAry[i].Substring(30, 8);
@@ -95,7 +95,7 @@ public class FileTest : MonoBehaviour
                 atom[atomNum, 7] = pdbAry[i].Substring(46, 8);
                 // 元素記号 (77-78桁)、無い時は原子名
                 string element = pdbAry[i].Length >= 78 ? pdbAry[i].Substring(76, 2).Trim() : "";
-                atom[atomNum, 8] = element.Length != 0 ? element : S2[2];
+                atom[atomNum, 8] = element.Length != 0 ? element : fields[2];
                 serialToAtom[atom[atomNum, 1].Trim()] = atomNum;
 
                 Vector3 atomPos;
@@ -125,34 +125,34 @@ public class FileTest : MonoBehaviour
 
 
                 //原子を作成
-                GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-                var cubeMaterial = cube.GetComponent<Renderer>().material;
+                GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+                var sphereMaterial = sphere.GetComponent<Renderer>().material;
 
-                cubeMaterial.color = AtomColor(atom[atomNum, 8]);
+                sphereMaterial.color = AtomColor(atom[atomNum, 8]);
                 // ハイライト（光沢）
                 // ハイライテイング
-                cubeMaterial.SetInt("_SmoothnessTextureChannel", 1);
-                cubeMaterial.SetFloat("_Metallic", 0);
-                cubeMaterial.SetFloat("_GlossMapScale", 0);
+                sphereMaterial.SetInt("_SmoothnessTextureChannel", 1);
+                sphereMaterial.SetFloat("_Metallic", 0);
+                sphereMaterial.SetFloat("_GlossMapScale", 0);
 
                 // スペキュラハイライトのオフ
-                cubeMaterial.SetFloat("_SpecularHighlights", 0);
+                sphereMaterial.SetFloat("_SpecularHighlights", 0);
 
                 // グレアのオフ
-                cubeMaterial.SetFloat("_GlossyReflections", 0);
+                sphereMaterial.SetFloat("_GlossyReflections", 0);
 
 
-                cube.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
-                cube.transform.position = atomPos;
-                cube.transform.parent = PDBmodel.transform;
+                sphere.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
+                sphere.transform.position = atomPos;
+                sphere.transform.parent = PDBmodel.transform;
 
                 atomNum = atomNum + 1;
             }
 
-            if (S2[0].Equals("CONECT"))
+            if (fields[0].Equals("CONECT"))
             {
                 // 通し番号から原子を引く (読んでいない原子との結合は描かない)
-                if (!serialToAtom.TryGetValue(S2[1], out int A1) || !serialToAtom.TryGetValue(S2[2], out int A2)) { continue; }
+                if (!serialToAtom.TryGetValue(fields[1], out int A1) || !serialToAtom.TryGetValue(fields[2], out int A2)) { continue; }
                 connect[connectNum, 0] = A1;
                 connect[connectNum, 1] = A2;
                 connectNum = connectNum + 1;
@@ -683,17 +683,17 @@ public class FileTest : MonoBehaviour
     void makeCylinder(Vector3 S1p, Vector3 S2p, string A1t, string A2t)
     {
         Vector3 halfScale = (S2p - S1p) / 2;
-        Vector3 Siten = (S1p + S2p) / 2;
+        Vector3 center = (S1p + S2p) / 2;
         Vector3 scale = new Vector3(0.3f, halfScale.magnitude / 2, 0.3f);
 
         GameObject A1 = GameObject.CreatePrimitive(PrimitiveType.Cylinder);
         GameObject A2 = GameObject.CreatePrimitive(PrimitiveType.Cylinder);
         A1.transform.parent = PDBmodel.transform;
         A2.transform.parent = PDBmodel.transform;
-        A1.transform.position = Siten - halfScale / 2;
+        A1.transform.position = center - halfScale / 2;
         A1.transform.up = halfScale;
         A1.transform.localScale = scale;
-        A2.transform.position = Siten + halfScale / 2;
+        A2.transform.position = center + halfScale / 2;
         A2.transform.up = halfScale;
         A2.transform.localScale = scale;
 

@@ -207,22 +207,21 @@ public class scatdat : MonoBehaviour
  
     void makeArrow(Vector3 s1p, Vector3 s2p, Color col,string lab)
     {
-        // These locals hide the fields of the same name. Here they are the sideways and backward
-        // fractions of the arrow head.
-        float th1 = 0.05f;
-        float th2 = 0.15f;
+        // The sideways and backward fractions of the arrow head.
+        float barbWidth = 0.05f;
+        float barbLength = 0.15f;
         GameObject emptyObj = GameObject.Find("EmptyIncidentDirection");
 
-        Vector3 PlaneToFlecheArrow0 = new Vector3(1.0f, 0.0f, 0.0f);
+        Vector3 xAxis = new Vector3(1.0f, 0.0f, 0.0f);
         // The barbs spread perpendicular to both the shaft and the x axis. A shaft parallel to x
         // gives a zero cross product, so both barbs lie on the shaft.
-        Vector3 PlaneToFlecheArrow = Vector3.Cross((s2p - s1p), PlaneToFlecheArrow0);
+        Vector3 barbDirection = Vector3.Cross((s2p - s1p), xAxis);
 
         // Main Arrow
         makeCylinder(s1p, s2p, col);
         // Arrow Head
-        makeCylinder(s2p, s2p - (s2p - s1p) * th2 + PlaneToFlecheArrow * th1, col);
-        makeCylinder(s2p, s2p - (s2p - s1p) * th2 - PlaneToFlecheArrow * th1, col);
+        makeCylinder(s2p, s2p - (s2p - s1p) * barbLength + barbDirection * barbWidth, col);
+        makeCylinder(s2p, s2p - (s2p - s1p) * barbLength - barbDirection * barbWidth, col);
 
         // The label is parented to the arrow group so it is destroyed with the arrows.
         GameObject textMeshObject = new GameObject("emptylable");

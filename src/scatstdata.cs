@@ -323,14 +323,14 @@ public float ymin;
         }
     }
     /// <summary>
-    /// Layers are stacked along +z, and xxx holds the z where the current layer starts.
+    /// Layers are stacked along +z, and layerStartZ holds the z where the current layer starts.
     /// </summary>
     public void ShowUnitCell() {
         GameObject parentUnitCell = new GameObject("parentUnitCell");
         ReadScatStData();
         GameObject[] rect_plane = new GameObject[nlayer];
 
-        float xxx = 0;
+        float layerStartZ = 0;
 
         for (int i = 0; i < nlayer; i++)
         {
@@ -354,10 +354,10 @@ public float ymin;
 
             // Ranges are in cell units and are scaled by the cell size. Along z the layer spans
             // nunit cells: uzmin 0, uzmax 1, nunit 5 and zunit 2 give a length of 10, centred 5
-            // past xxx.
+            // past layerStartZ.
             float xmide = ((uxmin[i] + uxmax[i]) / 2) * xunit[i];
             float ymide = ((uymin[i] + uymax[i]) / 2) * yunit[i];
-            float zmide = ((uzmin[i] + uzmax[i] * nunit[i]) / 2) * zunit[i] + xxx;
+            float zmide = ((uzmin[i] + uzmax[i] * nunit[i]) / 2) * zunit[i] + layerStartZ;
 
             float xlength = (uxmax[i] - uxmin[i]) * (xunit[i]);
             float ylength = (uymax[i] - uymin[i]) * (yunit[i]);
@@ -370,14 +370,14 @@ public float ymin;
 
             Vector3 linemin,linemax;
             // The frame outlines a single cell at the start of the layer, not all nunit cells.
-            linemin = new Vector3(uxmin[i] * xunit[i], uymin[i] * yunit[i], uzmin[i] * zunit[i]+xxx);
-            linemax = new Vector3(uxmax[i] * xunit[i], uymax[i] * yunit[i], uzmax[i] * zunit[i]+xxx);
+            linemin = new Vector3(uxmin[i] * xunit[i], uymin[i] * yunit[i], uzmin[i] * zunit[i]+layerStartZ);
+            linemax = new Vector3(uxmax[i] * xunit[i], uymax[i] * yunit[i], uzmax[i] * zunit[i]+layerStartZ);
             Color linecol = rect_mat.color;
             makeUnitCellFrame(linemin, linemax, linecol);
 
             // The next layer begins after this layer's thickness and its buffer gap, so 10 plus
             // 0.5 starts it at 10.5.
-            xxx = xxx + zlength + dbuffer[i];
+            layerStartZ = layerStartZ + zlength + dbuffer[i];
         }
     
     }

@@ -129,10 +129,10 @@ namespace TELVOZO.Win32
         {
             // Adds room for the terminator. If the title changes between the two calls, only the
             // count actually copied is used.
-            int lpClassLength = GetWindowTextLength(hWnd) + 2;
-            StringBuilder lpClassName = new StringBuilder(lpClassLength);
-            int len = GetWindowText(hWnd, lpClassName, lpClassLength);
-            return lpClassName.ToString(0, len);
+            int lpStringLength = GetWindowTextLength(hWnd) + 2;
+            StringBuilder lpString = new StringBuilder(lpStringLength);
+            int len = GetWindowText(hWnd, lpString, lpStringLength);
+            return lpString.ToString(0, len);
         }
     }
 }
