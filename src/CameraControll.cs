@@ -37,8 +37,8 @@ public class CameraControll : MonoBehaviour
         // px wide, x from 940 up is ignored. Zoom is also skipped there.
         const float xSPRatio = 0.94f; //ボタン, SPの横幅 / ScreenWidth
 
-        var mouseRatio = new { x = (float) (mousePosition.x / Screen.width),
-                               y = (float) (mousePosition.y / Screen.height) };
+        var mouseRatio = new { x = mousePosition.x / Screen.width,
+                               y = mousePosition.y / Screen.height };
         if (mouseRatio.x >= xSPRatio || mouseRatio.y < 0.06f)
         {
             return; //クリックした時，touchがUnityのUI領域の上であったら何もしない

@@ -69,19 +69,9 @@ public class FileTest : MonoBehaviour
 
         for (int i = 0; i < pdbAry.Count; i++)
         {
-            string S1 = pdbAry[i];
-
-
-            string[] fields = new string[10];
-            fields = pdbAry[i].Split(new string[] { " ", "　" },
+            string[] fields = pdbAry[i].Split(new string[] { " ", "　" },
            StringSplitOptions.RemoveEmptyEntries);
             if (fields.Length == 0) { continue; }
-
-            string S3 = "|";
-            for (int j = 0; j < fields.Length; j++)
-            {
-                S3 = S3 + fields[j] + "|";
-            }
 
             if (fields[0].Equals("ATOM"))
             {

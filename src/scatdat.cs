@@ -70,11 +70,8 @@ public class scatdat : MonoBehaviour
             return;
         }
 
-        List<string> lines = new List<string>();
-
-        lines = ReadFile(path);
-        string[] words = new string[20];
-        words = lines[0].Split(new string[] { " ", "," },
+        List<string> lines = ReadFile(path);
+        string[] words = lines[0].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
         IncidentEnergy = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
         CutOffEnergy = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);

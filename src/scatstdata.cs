@@ -101,11 +101,8 @@ public float ymin;
             return ;
         }
 
-        List<string> lines = new List<string>();
-
-        lines = ReadFile(path);
-        string[] words = new string[20];
-        words = lines[0].Split(new string[] { " ", "," },
+        List<string> lines = ReadFile(path);
+        string[] words = lines[0].Split(new string[] { " ", "," },
                                 System.StringSplitOptions.RemoveEmptyEntries);
         version = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
 
@@ -120,7 +117,7 @@ public float ymin;
         int lineCnt = 7;
 
         // Both sides are float, so a file value of 2.8 takes this branch.
-        if (version >= (float)2.8) {
+        if (version >= 2.8f) {
          
             words = lines[5].Split(new string[] { " ", "," },
                                     System.StringSplitOptions.RemoveEmptyEntries);
@@ -256,8 +253,7 @@ public float ymin;
         rect_plane.transform.parent = parentIncidentArea.transform;
 
         Material rect_mat = rect_plane.GetComponent<Renderer>().material;
-        BlendModeUtils.Mode blendmode = BlendModeUtils.Mode.Transparent;
-        BlendModeUtils.SetBlendMode(rect_mat, blendmode);
+        BlendModeUtils.SetBlendMode(rect_mat, BlendModeUtils.Mode.Transparent);
         rect_mat.color = new Color(1.0f, 0.0f, 0.0f, 0.5f);
 
         rect_mat.SetInt("_SmoothnessTextureChannel", 1);
@@ -338,13 +334,12 @@ public float ymin;
             rect_plane[i].transform.parent = parentUnitCell.transform;
 
             Material rect_mat = rect_plane[i].GetComponent<Renderer>().material;
-            BlendModeUtils.Mode blendmode = BlendModeUtils.Mode.Transparent;
-            BlendModeUtils.SetBlendMode(rect_mat, blendmode);
+            BlendModeUtils.SetBlendMode(rect_mat, BlendModeUtils.Mode.Transparent);
             // The colours cycle every three layers: layer 0 is (0, 1/3, 2/3), layer 1 is (1/3,
             // 2/3, 0), and layer 2 is (2/3, 0, 1/3).
-            float red = (i % 3) / (float)3;
-            float green = ((i+1) % 3) / (float)3;
-            float blue = ((i+2) % 3) / (float)3;
+            float red = (i % 3) / 3f;
+            float green = ((i+1) % 3) / 3f;
+            float blue = ((i+2) % 3) / 3f;
             rect_mat.color = new Color(red, green, blue, 0.3f);
             rect_mat.SetInt("_SmoothnessTextureChannel", 1);
             rect_mat.SetFloat("_Metallic", 0);
