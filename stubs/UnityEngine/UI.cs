@@ -95,16 +95,6 @@ namespace UnityEngine.Rendering
     }
 }
 
-namespace UnityEngine
-{
-    /// <summary>
-    /// Only named by ReadText.cs's using static; it has no members the scripts use.
-    /// </summary>
-    public class GraphicsBuffer
-    {
-    }
-}
-
 namespace TMPro
 {
     /// <summary>
