@@ -5,7 +5,7 @@ using Xunit;
 public class BlendModeTests
 {
     [Fact]
-    public void Job14_EachModeSetsItsFactorsDepthKeywordAndQueueTogether()
+    public void EachModeSetsItsFactorsDepthKeywordAndQueueTogether()
     {
         var material = new Material();
         var modes = new[]

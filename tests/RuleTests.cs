@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: reading the data files, the camera's limits and the atom model.
+/// The rules that the scene rests on: reading the data files, the camera's limits and the atom model.
 /// </summary>
 public class RuleTests
 {

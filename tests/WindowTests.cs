@@ -4,7 +4,7 @@ using Xunit;
 public class WindowTests
 {
     [Fact]
-    public void Job15_WindowsListsThePlayersWindow()
+    public void WindowsListsThePlayersWindow()
     {
         var play = new Play();
         var hwnd = PlayerScene.OpenPlayerWindow();

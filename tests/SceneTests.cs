@@ -5,12 +5,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test for each of jobs 1-13, run through the player's scene as a user runs it.
+/// What a user does in the player's scene, run as a user runs it.
 /// </summary>
-public class JobTests
+public class SceneTests
 {
     [Fact]
-    public void Job01_AxesShowAtStartAndGoAtTheEndOfTheFrameThatSwitchesThemOff()
+    public void AxesShowAtStartAndGoAtTheEndOfTheFrameThatSwitchesThemOff()
     {
         var play = new Play();
         // Start draws two coinciding sets of 3 shafts and 6 head strokes.
@@ -26,7 +26,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_DragOrbitsCameraAndLightAtRadius500AndShowsTheAngles()
+    public void DragOrbitsCameraAndLightAtRadius500AndShowsTheAngles()
     {
         var play = new Play();
         var before = Camera.main.transform.position;
@@ -40,7 +40,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_WheelZoomsByHalfASize()
+    public void WheelZoomsByHalfASize()
     {
         var play = new Play();
         play.scene.Input("scroll 1");
@@ -51,7 +51,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_SlidersPlaceTheCameraOnTheSphereLookingAtOrigin()
+    public void SlidersPlaceTheCameraOnTheSphereLookingAtOrigin()
     {
         var play = new Play();
         play.scene.Input("slider SliderTheta 90");
@@ -65,7 +65,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_ResetPutsTheCameraBackOnMinusZ()
+    public void ResetPutsTheCameraBackOnMinusZ()
     {
         var play = new Play();
         play.scene.Input("drag 4 2");
@@ -77,7 +77,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_ArrowsEndAtTheCornersTiltedByTh1AndPhi1()
+    public void ArrowsEndAtTheCornersTiltedByTh1AndPhi1()
     {
         var play = new Play();
         var cylinders = Play.Children("EmptyIncidentDirection", "Cylinder");
@@ -97,7 +97,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_IncidentAreaIsARedQuadOverTheXAndYRanges()
+    public void IncidentAreaIsARedQuadOverTheXAndYRanges()
     {
         var play = new Play();
         var quad = Play.Children("parentIncidentArea", "Quad").Single();
@@ -110,7 +110,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_EachLayerHasAQuadAndATwelveEdgeFrame()
+    public void EachLayerHasAQuadAndATwelveEdgeFrame()
     {
         var play = new Play();
         Assert.Equal(2, Play.Children("parentUnitCell", "Quad").Length);
@@ -126,7 +126,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_AtomModelLoadsAtStartAndOnFileWithOriginAtItsCentre()
+    public void AtomModelLoadsAtStartAndOnFileWithOriginAtItsCentre()
     {
         var play = new Play();
         Assert.Equal(3, Play.Children("EmptyObject", "Sphere").Length);
@@ -153,7 +153,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_ClearRemovesTheAtomModel()
+    public void ClearRemovesTheAtomModel()
     {
         var play = new Play();
         play.scene.Input("click clear");
@@ -161,7 +161,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_WAndSMoveAlongForward()
+    public void WAndSMoveAlongForward()
     {
         var play = new Play();
         var player = GameObject.Find("Player").transform;
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_MouseTurnsTheParentAboutYAndTheObjectAboutX()
+    public void MouseTurnsTheParentAboutYAndTheObjectAboutX()
     {
         var play = new Play();
         play.scene.Input("mouse 10 5");
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_DebugButtonLogs()
+    public void DebugButtonLogs()
     {
         var play = new Play();
         play.scene.Input("click button");
