@@ -161,18 +161,18 @@ public class DisplayAxes : MonoBehaviour
 
         // ラベルの配置
 
-        var xlabel = new GameObject("emptylable");
+        var label = new GameObject("emptylable");
         // Arrowhead strokes also get a label object, with empty text.
-        xlabel.AddComponent<TextMeshPro>();
+        label.AddComponent<TextMeshPro>();
         //テキスト
-        xlabel.GetComponent<TextMeshPro>().text = lab;
+        label.GetComponent<TextMeshPro>().text = lab;
         //テキストの大きさ
-        xlabel.GetComponent<RectTransform>().sizeDelta = new Vector2(1, 1);
+        label.GetComponent<RectTransform>().sizeDelta = new Vector2(1, 1);
         //文字サイズ
-        xlabel.GetComponent<TextMeshPro>().fontSize = 20;
+        label.GetComponent<TextMeshPro>().fontSize = 20;
         //配置
-        xlabel.GetComponent<RectTransform>().position = s2p * 1.1f;
+        label.GetComponent<RectTransform>().position = s2p * 1.1f;
         //軸の所属を明らかにする
-        xlabel.transform.SetParent(parentAxisObj.transform);
+        label.transform.SetParent(parentAxisObj.transform);
     }
 }

@@ -198,11 +198,11 @@ public class FileTest : MonoBehaviour
     {
 
         //路と書き込む文字、エンコードタイプを指定して書き込み用のStreamWriterを取得
-        using (StreamWriter sr = new FileInfo(path).AppendText())
+        using (StreamWriter sw = new FileInfo(path).AppendText())
         {
 
             //テキストファイルに書き込む
-            sr.WriteLine(txt);
+            sw.WriteLine(txt);
         }
 
     }
